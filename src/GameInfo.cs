@@ -73,6 +73,7 @@ public class GameInfo : MonoBehaviour
         if (Application.loadedLevelName != "MainScreen")
         {
             Instantiate(Resources.Load("LevelNameGUI"));
+            DontDestroyOnLoad(Instantiate(Resources.Load("Orbs GUI")));
             // Kept across reloads so Respawn keeps spawnPos and TimesLevelStarted.
             DontDestroyOnLoad(gameObject);
 
