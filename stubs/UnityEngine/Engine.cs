@@ -45,9 +45,7 @@ namespace UnityEngine
             foreach (AudioSource source in Object.FindSceneObjectsOfType(typeof(AudioSource)))
                 source.timeLeft -= deltaTime;
 
-            Input.buttonsDown.Clear();
-            Input.keysDown.Clear();
-            Input.mouseButtonsDown.Clear();
+            ReleasePresses();
             foreach (Object obj in toDestroy.ToArray())
                 DestroyNow(obj);
             toDestroy.Clear();
@@ -69,12 +67,20 @@ namespace UnityEngine
             Resources.assets.Clear();
             PlayerPrefs.values.Clear();
             Physics.ignored.Clear();
+            ReleasePresses();
             Input.axes.Clear();
             Input.mousePosition = Vector3.zero;
             Application.loadedLevel = 0;
             Application.loadedLevelName = "";
             Application.quitCalled = false;
             Application.openedURL = null;
+        }
+
+        private static void ReleasePresses()
+        {
+            Input.buttonsDown.Clear();
+            Input.keysDown.Clear();
+            Input.mouseButtonsDown.Clear();
         }
 
         /// <summary>A CharacterController whose box starts to overlap an enabled trigger's box.</summary>
