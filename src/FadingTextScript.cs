@@ -10,6 +10,7 @@ public class FadingTextScript : MonoBehaviour
     public float visibleTime;
 
     private float fadedTime;
+    private float visibleTimeLeft;
     private string state = "Waiting";
 
     void OnTriggerEnter()
@@ -45,14 +46,14 @@ public class FadingTextScript : MonoBehaviour
                 {
                     state = "Visible";
                     fadedTime = 0;
+                    visibleTimeLeft = visibleTime;
                 }
             }
 
             if (state == "Visible")
             {
-                // visibleTime is counted down in place and never restored.
-                visibleTime -= Time.deltaTime;
-                if (visibleTime <= 0)
+                visibleTimeLeft -= Time.deltaTime;
+                if (visibleTimeLeft <= 0)
                     state = "FadeOut";
             }
 
@@ -67,6 +68,7 @@ public class FadingTextScript : MonoBehaviour
                 if (fadedTime > fadingTime)
                 {
                     state = "Waiting";
+                    fadedTime = 0;
                 }
             }
 

@@ -52,18 +52,19 @@ public class GameInfo : MonoBehaviour
 
             foreach (ParticleSystem particle in FindSceneObjectsOfType(typeof(ParticleSystem)))
             {
-                particle.Pause();
+                if (particle.isPlaying)
+                    particle.Pause();
             }
         }
         else
         {
             isPaused = false;
 
-            // Unpausing calls Play on every particle system in the scene, not only those that were
-            // running.
+            // Unpausing plays only the particle systems that pausing paused.
             foreach (ParticleSystem particle in FindSceneObjectsOfType(typeof(ParticleSystem)))
             {
-                particle.Play();
+                if (particle.isPaused)
+                    particle.Play();
             }
         }
     }

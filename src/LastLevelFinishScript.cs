@@ -21,8 +21,10 @@ public class LastLevelFinishScript : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Any collider entering runs this. The speed is read before CharacterMovement is destroyed
+        // Only a character runs this, once. The speed is read before CharacterMovement is destroyed
         // below.
+        if (other.GetComponent<CharacterMovement>() == null)
+            return;
         LastLevelFinishMoment starsScript = other.gameObject.AddComponent<LastLevelFinishMoment>();
         starsScript.Initialize(other.gameObject.GetComponent<CharacterMovement>().speed);
 

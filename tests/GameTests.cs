@@ -209,15 +209,15 @@ public class GameTests
     }
 
     [Fact]
-    public void PausingPausesEveryParticleSystemAndResumingPlaysThemAll()
+    public void PausingPausesTheRunningParticleSystemsAndResumingPlaysOnlyThose()
     {
         ParticleSystem running = new GameObject().AddComponent<ParticleSystem>();
         ParticleSystem stopped = new GameObject().AddComponent<ParticleSystem>();
         stopped.Stop();
         GameInfo.Instance.PauseGame(true);
-        Assert.True(GameInfo.Instance.IsPaused && running.isPaused && stopped.isPaused);
+        Assert.True(GameInfo.Instance.IsPaused && running.isPaused && stopped.isStopped);
         GameInfo.Instance.PauseGame(false);
-        Assert.True(!GameInfo.Instance.IsPaused && running.isPlaying && stopped.isPlaying);
+        Assert.True(!GameInfo.Instance.IsPaused && running.isPlaying && stopped.isStopped);
     }
 
     [Fact]
