@@ -48,7 +48,7 @@ public class FlashScript : MonoBehaviour
 
     void Update()
     {
-        transform.position = player.position + new Vector3(1, 0, 0);
+        transform.position = player.position + Vector3.right;
 
         passedTime += Time.deltaTime;
         // Advances at most one frame per Update. passedTime is reset rather than reduced, so each

@@ -5,7 +5,7 @@ public class LastLevelFinishMoment : MonoBehaviour
 	private float gravity = 20.0f;
 	private float speed;
 	private float oldY;
-	Vector3 direction = new Vector3(0, 0, 1);
+	Vector3 direction = Vector3.forward;
 	private float passedTime;
 	private Vector3 moveDirection = Vector3.zero;
 	private CharacterController controller;
